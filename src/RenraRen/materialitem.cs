@@ -1,0 +1,256 @@
+using System;
+using System.Drawing;
+using System.Runtime.InteropServices;
+using System.Windows.Forms;
+using System.Drawing.Imaging;
+using System.IO;
+
+namespace RenraRen
+{
+    /// <summary>
+    /// One material inside an open archive. The path uses '/' separators and starts with '/', so
+    /// Split returns an empty first element.
+    /// </summary>
+    public class materialitem
+    {
+        String p, t;
+        int h;
+        Image i;
+
+        public materialitem(int handle, String path, String templateid)
+        {
+            p = path;
+            t = templateid;
+            h = handle;
+            i = RenraRen.Properties.Resources.ThumbnailPlaceholder;
+
+            Thumbnail = null;
+        }
+
+        /// <summary>
+        /// Asks for confirmation first. It returns false both when the user cancels and when the
+        /// native delete fails.
+        /// </summary>
+        public bool Delete()
+        {
+            DialogResult dr = MessageBox.Show(strings.SUREDEL,
+                strings.DELMAT, MessageBoxButtons.YesNo,
+                MessageBoxIcon.Exclamation, MessageBoxDefaultButton.Button1);
+
+            if (dr != DialogResult.Yes)
+                return false;
+
+            if (!LWHelper.LADelete(Handle, Path))
+            {
+                MessageBox.Show(strings.ERRDEL,
+                    strings.DELMAT, MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
+
+                return false;
+            }
+
+            return true;
+        }
+
+        public DialogResult EditFull()
+        {
+            RenraRen.MaterialEditor t = new RenraRen.MaterialEditor();
+
+            t.LoadEditor(GetName(), Path);
+
+            DialogResult dr = t.ShowDialog();
+
+            if (dr != DialogResult.OK)
+                return t.DialogResult;
+
+            IntPtr ptr;
+            if (LWHelper.LAGetThumbnail(Handle, Path, Thumbnail.Size.Width,
+                Thumbnail.Size.Height, out ptr))
+            {
+                Thumbnail = Image.FromHbitmap(ptr);
+            }
+
+            return DialogResult.OK;
+        }
+
+        public DialogResult EditSimple()
+        {
+            RenraRen.SimpleMaterialEditor t =
+                new RenraRen.SimpleMaterialEditor();
+
+            if (!t.LoadEditor(Templateid, GetName(), GetFile(), Path))
+                return DialogResult.Abort;
+
+            DialogResult dr = t.ShowDialog();
+
+            if (dr != DialogResult.OK)
+                return t.DialogResult;
+
+            IntPtr ptr;
+            if (LWHelper.LAGetThumbnail(Handle, Path, Thumbnail.Size.Width,
+                Thumbnail.Size.Height, out ptr))
+            {
+                Thumbnail = Image.FromHbitmap(ptr);
+            }
+
+            return DialogResult.OK;
+        }
+
+        public DialogResult NewFromTemplate()
+        {
+            RenraRen.NewMaterialEditor t = new RenraRen.NewMaterialEditor();
+
+            if (!t.LoadEditor(this))
+                return DialogResult.Abort;
+
+            DialogResult ret = t.ShowDialog();
+
+            return ret;
+        }
+
+        /// <summary>
+        /// Builds a copy in the same archive under a name that is not already taken.
+        /// </summary>
+        public materialitem Duplicate()
+        {
+            materialitem th = new materialitem(Handle, Path, Templateid);
+
+            IntPtr ptr;
+            bool dialog = false;
+            // Repeats until no material exists at the candidate path. The first collision goes
+            // straight to the rename prompt; every later collision shows the "exists" error first.
+            while (LWHelper.LAFindMaterial(th.Handle, th.Path, out ptr))
+            {
+                if (dialog)
+                {
+                    MessageBox.Show(strings.MATEXIST,
+                        strings.CLONEMAT, MessageBoxButtons.OK,
+                        MessageBoxIcon.Error);
+                }
+                dialog = true;
+
+                Marshal.PtrToStringAnsi(ptr);
+                Marshal.FreeBSTR(ptr);
+
+                rename rn = new rename();
+                rn.newname = th.GetName();
+
+                DialogResult dr = rn.ShowDialog();
+                if (dr != DialogResult.OK)
+                {
+                    // Cancelling the rename aborts the duplicate and copies nothing.
+                    return null;
+                }
+
+                th.SetName(rn.newname);
+                th.Thumbnail = Thumbnail;
+            }
+
+            // Passing th.Handle as the destination archive keeps the copy in the same archive as
+            // the source.
+            if (!LWHelper.LACopy(Handle, Path, th.GetFolderPath(),
+                th.GetName(), th.Handle))
+            {
+                MessageBox.Show(strings.ERRCLONE,
+                    strings.CLONEMAT, MessageBoxButtons.OK,
+                    MessageBoxIcon.Error);
+                return null;
+            }
+
+            return th;
+        }
+
+        /// <summary>
+        /// For "/r/lib.arc/wood/oak", Split gives ["", "r", "lib.arc", "wood", "oak"], so d[2] is
+        /// "lib.arc".
+        /// </summary>
+        public String GetFile()
+        {
+            String path = p;
+            String[] d = path.Split('/');
+            return d[2];
+        }
+
+        /// <summary>
+        /// Keeps the trailing slash: "/r/lib.arc/wood/oak" gives "/r/lib.arc/wood/".
+        /// </summary>
+        public String GetFolderPath()
+        {
+            return p.Substring(0, p.LastIndexOf('/') + 1);
+        }
+
+        /// <summary>
+        /// Five or more segments means the material sits in a folder. "/r/lib.arc/wood/oak" returns
+        /// "wood", while "/r/lib.arc/oak" returns null.
+        /// </summary>
+        public String GetFolderName()
+        {
+            String path = p;
+            String[] d = path.Split('/');
+            if (d.Length < 5) /* Not in folders */
+                return null;
+
+            return d[d.Length - 2];
+        }
+
+        public String GetName()
+        {
+            String path = p;
+            String[] d = path.Split('/');
+            return d[d.Length - 1];
+        }
+
+        /// <summary>
+        /// Replaces only the last path segment, so the material stays in its folder.
+        /// "/r/lib.arc/wood/oak" with "ash" becomes "/r/lib.arc/wood/ash".
+        /// </summary>
+        public void SetName(String newname)
+        {
+            string pd = p.Substring(0, p.LastIndexOf('/') + 1);
+            pd += newname;
+            p = pd;
+        }
+
+        /// <summary>
+        /// Fetches the thumbnail at most once. When Thumbnail is already set, the requested size is
+        /// ignored.
+        /// </summary>
+        public void GenerateThumbnail(int x, int y)
+        {
+            if (Thumbnail != null)
+                return;
+
+            IntPtr hbitmap;
+
+            // On failure, Thumbnail stays unchanged.
+            if (!LWHelper.LAGetThumbnail(Handle, Path, x, y, out hbitmap))
+                return;
+
+            Thumbnail = Image.FromHbitmap(hbitmap);
+        }
+
+        public String Path
+        {
+            get { return p; }
+            set { p = value; }
+        }
+
+        public Image Thumbnail
+        {
+            get { return i; }
+            set { i = value;
+            }
+        }
+
+        public String Templateid
+        {
+            get { return t; }
+            set { t = value; }
+        }
+
+        public int Handle
+        {
+            get { return h; }
+        }
+    }
+}
