@@ -414,7 +414,7 @@ namespace RenraRen
 			if (res != DialogResult.OK)
 				return;
 
-			TreeNode newnode = node.Nodes.Add(newmat.GetName());
+			TreeNode newnode = node.Nodes.Add(newmat.GetName(), newmat.GetName());
 			newnode.Tag = newmat;
 			lwatree.SelectedNode = newnode;
 

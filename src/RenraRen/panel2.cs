@@ -136,7 +136,7 @@ namespace RenraRen
 				// without an image list, but the panel still works.
 				Image[] colors = new Image[255];
 				string executablefolder = System.IO.Path.GetDirectoryName(System.Windows.Forms.Application.ExecutablePath);
-				executablefolder += @"\COLORS_255\";
+				executablefolder = System.IO.Path.Combine(executablefolder, "COLORS_255") + System.IO.Path.DirectorySeparatorChar;
 				for (int i = 1; i < 256; i++)
 				{
 					colors[i - 1] = Image.FromFile(executablefolder + i + ".bmp");

@@ -101,6 +101,7 @@ namespace mywidgets
             // 
             // sliderX
             // 
+            this.sliderX.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.sliderX.Label = "X";
             this.sliderX.Location = new System.Drawing.Point(0, 20);
             this.sliderX.Name = "sliderX";
@@ -108,6 +109,7 @@ namespace mywidgets
             // 
             // sliderY
             // 
+            this.sliderY.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.sliderY.Label = "Y";
             this.sliderY.Location = new System.Drawing.Point(0, 68);
             this.sliderY.Name = "sliderY";
@@ -115,6 +117,7 @@ namespace mywidgets
             // 
             // sliderZ
             // 
+            this.sliderZ.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left)));
             this.sliderZ.Label = "Z";
             this.sliderZ.Location = new System.Drawing.Point(0, 116);
             this.sliderZ.Name = "sliderZ";
