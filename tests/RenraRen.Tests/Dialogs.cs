@@ -10,6 +10,19 @@ namespace RenraRen.Tests
     /// </summary>
     static class Dialogs
     {
+        static System.Collections.Generic.List<Timer> waiting = new System.Collections.Generic.List<Timer>();
+
+        /// <summary>
+        /// Stops the answers still waiting and says whether there were any.
+        /// </summary>
+        public static bool Unanswered()
+        {
+            bool any = waiting.Count > 0;
+            waiting.ForEach(t => t.Stop());
+            waiting.Clear();
+            return any;
+        }
+
         public static void Answer(params Action<Form>[] answers)
         {
             int next = 0;
@@ -23,9 +36,13 @@ namespace RenraRen.Tests
                     return;
                 answered = modal;
                 if (++next == answers.Length)
+                {
                     timer.Stop();
+                    waiting.Remove(timer);
+                }
                 answers[next - 1](modal);
             };
+            waiting.Add(timer);
             timer.Start();
         }
 

@@ -18,7 +18,7 @@ namespace RenraRen.Tests
         public readonly Form1 Window;
         readonly string previous;
 
-        public Program(bool open = true)
+        public Program(bool open = true, string pipe = null)
         {
             Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
             string source = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "content");
@@ -36,7 +36,7 @@ namespace RenraRen.Tests
             // panel2 reads the colour swatches beside the running executable, here the test host.
             if (!Directory.Exists(Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "COLORS_255")))
                 Dialogs.Answer(Dialogs.Result(DialogResult.OK));
-            Window = new Form1(null);
+            Window = new Form1(pipe);
             Window.Show();
             Pump();
         }
@@ -48,6 +48,7 @@ namespace RenraRen.Tests
             LWHelper.UninitLW();
             Directory.SetCurrentDirectory(previous);
             Directory.Delete(Dir, true);
+            Assert.False(Dialogs.Unanswered(), "a dialog that the test answers did not open");
         }
 
         /// <summary>
@@ -84,6 +85,23 @@ namespace RenraRen.Tests
         public ListView Thumbnails
         {
             get { return Window.Controls.OfType<PanelThumbnails>().First().Controls.OfType<ListView>().First(); }
+        }
+
+        public ToolStripButton ModeButton(string text)
+        {
+            return Window.Controls.OfType<ToolStrip>().First().Items.OfType<ToolStripButton>().Single(b => b.Text == text);
+        }
+
+        /// <summary>
+        /// Drops a node on a node of a tree, as the tree raises DragDrop at the end of a drag.
+        /// </summary>
+        public static void Drop(TreeView tree, string handler, TreeNode dragged, TreeNode target, DragDropEffects effect)
+        {
+            target.EnsureVisible();
+            System.Drawing.Point at = tree.PointToScreen(new System.Drawing.Point(target.Bounds.X + 2, target.Bounds.Y + 2));
+            DragEventArgs e = new DragEventArgs(new DataObject(dragged), 0, at.X, at.Y, effect, effect);
+            Call(tree.Parent, handler, tree, e);
+            Pump();
         }
 
         public static void Pump()
