@@ -56,7 +56,7 @@ namespace RenraRen
             flowPanel = (FlowLayoutPanel)Control;
 
             flowPanel.BackColor = System.Drawing.Color.Transparent;
-            flowPanel.Size = new System.Drawing.Size(100, 10);
+            flowPanel.Size = new System.Drawing.Size(170, 22);
             flowPanel.Controls.Add(btnFirst);
             flowPanel.Controls.Add(btnPrevious);
             flowPanel.Controls.Add(txtSearch);
