@@ -67,20 +67,7 @@ namespace RenraRen
             session.ChangeMode((mode)((ToolStripButton)sender).Tag);
         }
 
-        #region Dispose
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-        #endregion
-
         #region Windows Form Designer generated code
-        private System.ComponentModel.IContainer components;
-
         private panel1 library;
         private PanelThumbnails thumbnails;
         private panel2 session;

@@ -46,20 +46,7 @@ namespace RenraRen
             m_controls.Close();
         }
 
-        #region Dispose
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-        #endregion
-
         #region Windows Form Designer generated code
-        private System.ComponentModel.IContainer components;
-
         private System.Windows.Forms.Button btnSave;
         private System.Windows.Forms.Button btnCancel;
         private System.Windows.Forms.PictureBox boxPreview;

@@ -43,20 +43,7 @@ namespace mywidgets
             RefreshRender();
         }
 
-        #region Dispose
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-        #endregion
-
         #region Component Designer generated code
-        private System.ComponentModel.IContainer components;
-
         private ToolTip ToolTips;
         private System.Windows.Forms.OpenFileDialog ofdImage;
         private System.Windows.Forms.TextBox txtPath;

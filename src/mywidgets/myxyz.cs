@@ -63,20 +63,7 @@ namespace mywidgets
                 ZValue = (float)sliderZ.Decimalvalue;
         }
 
-        #region Dispose
-        protected override void Dispose(bool disposing)
-        {
-            if (disposing && (components != null))
-            {
-                components.Dispose();
-            }
-            base.Dispose(disposing);
-        }
-        #endregion
-
         #region Component Designer generated code
-        private System.ComponentModel.IContainer components;
-
         private System.Windows.Forms.Label lblName;
         private myslider sliderX;
         private myslider sliderY;
