@@ -61,6 +61,7 @@ namespace RenraRen
 
         public void UpdateSingleItem(materialitem material)
         {
+            if (this.listViewNodes.Items.Count == 0) return;
             ListViewItem li = this.listViewNodes.FindItemWithText(material.GetName(), false, 0, false);
             if (li == null) return;
             // The new thumbnail is appended rather than replacing the old one. The item points at
@@ -116,13 +117,15 @@ namespace RenraRen
             TreeNode node = GetFolder();
             if (node == null) return;
 
-            // Reloads only when the folder node changes. Clear drops items and columns, but the
-            // image list keeps growing.
+            // Reloads only when the folder node changes. Clear drops items and columns, and the
+            // image list is emptied back to the placeholder.
             if (!object.ReferenceEquals(node, m_old))
             {
                 Cursor.Current = Cursors.WaitCursor;
                 m_old = node;
                 listViewNodes.Clear();
+                imageList1.Images.Clear();
+                imageList1.Images.Add(Properties.Resources.ThumbnailPlaceholder);
 
 
                 foreach (TreeNode n in node.Nodes)
@@ -137,7 +140,8 @@ namespace RenraRen
         }
 
         /// <summary>
-        /// Folder node whose materials are currently listed.
+        /// Folder node whose materials are currently listed. The item menus and selection work in
+        /// this folder, which stays listed while an archive node is selected.
         /// </summary>
         TreeNode m_old;
 
@@ -221,7 +225,7 @@ namespace RenraRen
             node.Name = newmaterial.GetName();
             node.Tag = newmaterial;
             // Inserted at the top of the folder, matching the insert at index 0 in the list.
-            this.GetFolder().Nodes.Insert(0, node);
+            m_old.Nodes.Insert(0, node);
             this.AddSingleItem(newmaterial);
 
 
@@ -229,7 +233,8 @@ namespace RenraRen
 
         /// <summary>
         /// Level 1 is a folder and is returned itself. Level 2 is a material, whose parent folder
-        /// is returned. Any other level gives null, and only PopulateItemList checks for it.
+        /// is returned. Any other level gives null, and PopulateItemList then keeps the current
+        /// list.
         /// </summary>
         TreeNode GetFolder()
         {
@@ -251,7 +256,7 @@ namespace RenraRen
 
             listViewNodes.SelectedItems[0].Remove();
 
-            GetFolder().Nodes.RemoveByKey(material.GetName());
+            m_old.Nodes.RemoveByKey(material.GetName());
 
         }
         /// <summary>
@@ -263,7 +268,7 @@ namespace RenraRen
             materialitem material = (materialitem)(listViewNodes.SelectedItems[0].Tag);
 
             // Searches only the folder's direct children, by node Name rather than Text.
-            TreeNode[] nodes = GetFolder().Nodes.Find(material.GetName(), false);
+            TreeNode[] nodes = m_old.Nodes.Find(material.GetName(), false);
             if (nodes.Count() == 0) return;
             nodes[0].TreeView.SelectedNode = nodes[0];
         }

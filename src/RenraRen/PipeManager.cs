@@ -71,6 +71,10 @@ namespace RenraRen
                 success = _this._readEvent.WaitOne();
                 if (_this.IsNeedExit)
                 {
+                    // Stop has been called: the pipe and the events are released here.
+                    _this._pipe.Close();
+                    _this._readEvent.Close();
+                    _this._writeEvent.Close();
                     return;
                 }
 

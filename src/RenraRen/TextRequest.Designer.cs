@@ -46,6 +46,7 @@ namespace RenraRen
             // 
             // btnCancel
             // 
+            this.btnCancel.CausesValidation = false;
             this.btnCancel.DialogResult = System.Windows.Forms.DialogResult.Cancel;
             this.btnCancel.Location = new System.Drawing.Point(193, 68);
             this.btnCancel.Name = "btnCancel";

@@ -25,7 +25,8 @@ namespace RenraRen
         private void textIN_Validating(object sender, CancelEventArgs e)
         {
             // Only applies when the dialog was created with AlphaNumericValidation; cancelling
-            // keeps the focus in the text box.
+            // keeps the focus in the text box. The Cancel button does not validate, so it still
+            // closes the dialog.
             if (AlphaNumericValidation && !Validations.isAlphanumeric(textIN.Text))
             {
                 e.Cancel=true;

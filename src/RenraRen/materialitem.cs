@@ -59,12 +59,14 @@ namespace RenraRen
             t.LoadEditor(GetName(), Path);
 
             DialogResult dr = t.ShowDialog();
+            t.Dispose();
 
             if (dr != DialogResult.OK)
                 return t.DialogResult;
 
+            // A thumbnail never generated is fetched, already edited, when it is first listed.
             IntPtr ptr;
-            if (LWHelper.LAGetThumbnail(Handle, Path, Thumbnail.Size.Width,
+            if (Thumbnail != null && LWHelper.LAGetThumbnail(Handle, Path, Thumbnail.Size.Width,
                 Thumbnail.Size.Height, out ptr))
             {
                 Thumbnail = Image.FromHbitmap(ptr);
@@ -82,12 +84,14 @@ namespace RenraRen
                 return DialogResult.Abort;
 
             DialogResult dr = t.ShowDialog();
+            t.Dispose();
 
             if (dr != DialogResult.OK)
                 return t.DialogResult;
 
+            // A thumbnail never generated is fetched, already edited, when it is first listed.
             IntPtr ptr;
-            if (LWHelper.LAGetThumbnail(Handle, Path, Thumbnail.Size.Width,
+            if (Thumbnail != null && LWHelper.LAGetThumbnail(Handle, Path, Thumbnail.Size.Width,
                 Thumbnail.Size.Height, out ptr))
             {
                 Thumbnail = Image.FromHbitmap(ptr);
@@ -104,6 +108,7 @@ namespace RenraRen
                 return DialogResult.Abort;
 
             DialogResult ret = t.ShowDialog();
+            t.Dispose();
 
             return ret;
         }
@@ -139,10 +144,12 @@ namespace RenraRen
                 if (dr != DialogResult.OK)
                 {
                     // Cancelling the rename aborts the duplicate and copies nothing.
+                    rn.Dispose();
                     return null;
                 }
 
                 th.SetName(rn.newname);
+                rn.Dispose();
                 th.Thumbnail = Thumbnail;
             }
 

@@ -136,7 +136,6 @@ namespace RenraRen
 			//
 
 			lwatree.DragEnter += new System.Windows.Forms.DragEventHandler(this.lwatree_DragEnter);
-			lwatree.ItemDrag += new System.Windows.Forms.ItemDragEventHandler(this.lwatree_ItemDrag);
 			lwatree.DragDrop += new System.Windows.Forms.DragEventHandler(this.lwatree_DragDrop);
 			lwatree.DragLeave += new System.EventHandler(this.lwatree_DragLeave);
 
@@ -246,6 +245,8 @@ namespace RenraRen
 						{
 							string cname = Marshal.PtrToStringAnsi(name);
 							string cpath = Marshal.PtrToStringAnsi(path);
+							Marshal.FreeBSTR(name);
+							Marshal.FreeBSTR(path);
 							// Folder keys get a trailing "/". A material is filed under a folder
 							// only when its GetFolderPath result matches this key exactly.
 							cpath += "/";
@@ -658,8 +659,18 @@ namespace RenraRen
 				nNewNode.Tag = dstmat;
 				n.Nodes.Insert(0, nNewNode);
 			}
-			else if (e.Effect == DragDropEffects.Move)
+			else if (e.Effect == DragDropEffects.Move && nToMove.Parent != n)
 			{
+				// The material is copied into the target folder's archive, then deleted from its
+				// old folder, and the node takes the new path.
+				materialitem srcmtl = (materialitem)nToMove.Tag;
+				materialitem dstmat = new materialitem(((archiveitem)n.Parent.Tag).Handle, (string)n.Tag + srcmtl.GetName(), srcmtl.Templateid);
+				if (!LWHelper.LACopy(srcmtl.Handle, srcmtl.Path, dstmat.GetFolderPath(), dstmat.GetName(), dstmat.Handle) || !LWHelper.LADelete(srcmtl.Handle, srcmtl.Path))
+				{
+					MessageBox.Show(strings.ERRCOPY, strings.DROPMAT, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+					return;
+				}
+				nToMove.Tag = dstmat;
 				// A TreeNode can belong to only one parent, so it must be detached before it is
 				// added to the target folder.
 				if (nToMove.TreeView == lwatree)

@@ -51,14 +51,14 @@ namespace RenraRen
 			NodeExpandTimer.Tick += new EventHandler(NodeExpandTimer_Tick);
 		}
 		/// <summary>
-		/// Only the tree of the current mode is rebuilt; the other one picks up the new style when
+		/// Every tree already loaded is rebuilt; a tree not loaded yet picks up the new style when
 		/// LoadColor or LoadLayer first populates it.
 		/// </summary>
 		void styleSelector_LayerSelected(mywidgets.Style selectedStyle)
 		{
-			if (CurrentMode == mode.Color)
+			if (colortree.Nodes.Count > 0)
 				PopulateColorTree();
-			if (CurrentMode == mode.Layer)
+			if (layertree.Nodes.Count > 0)
 				PopulateLayerTree();
 		}
 		/// <summary>
@@ -388,6 +388,7 @@ namespace RenraRen
 				return;
 			}
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 		private void optEditLayer_Click(object sender, EventArgs e)
 		{
@@ -400,6 +401,7 @@ namespace RenraRen
 				return;
 			}
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 		private void optEditColor_Click(object sender, EventArgs e)
 		{
@@ -412,6 +414,7 @@ namespace RenraRen
 				return;
 			}
 			frm.ShowDialog();
+			frm.Dispose();
 		}
 		private void LoadModel()
 		{
@@ -422,6 +425,7 @@ namespace RenraRen
 			ToolStripMenuItem mnuDelete = new ToolStripMenuItem();
 			ToolStripMenuItem mnuDuplicate = new ToolStripMenuItem();
 			mnuDelete.Name = "delete";
+			m_ctxModel.Items.Clear();
 			m_ctxModel.Items.AddRange(new ToolStripItem[] { 
 			mnuEdit, 
 			mnuDuplicate, 
@@ -474,6 +478,7 @@ namespace RenraRen
 			if (colortree.Nodes.Count > 0) return;
 			ToolStripMenuItem mnuEdit = new ToolStripMenuItem();
 			ToolStripMenuItem mnuDelete = new ToolStripMenuItem();
+			m_ctxColor.Items.Clear();
 			m_ctxColor.Items.AddRange(new ToolStripItem[] { mnuEdit, mnuDelete });
 			m_ctxColor.Size = new Size(153, 92);
 			mnuEdit.Size = new Size(152, 22);
@@ -498,7 +503,7 @@ namespace RenraRen
 			for (int n = 1; n < 256; n++)
 			{
 				string nstring = String.Format("{0}", n);
-				TreeNode colortreenode = styletree.Nodes.Add(nstring, nstring, n, n);
+				TreeNode colortreenode = styletree.Nodes.Add(nstring, nstring, n - 1, n - 1);
 				string path = basepath + stylename + "/" + nstring;
 				// The trailing slash lets drops append a name directly, for example
 				// "//<session>/Color materials/Style 2/17/" + name.
@@ -520,6 +525,7 @@ namespace RenraRen
 			if (layertree.Nodes.Count > 0) return;
 			ToolStripMenuItem mnuEdit = new ToolStripMenuItem();
 			ToolStripMenuItem mnuDelete = new ToolStripMenuItem();
+			m_ctxLayer.Items.Clear();
 			m_ctxLayer.Items.AddRange(new ToolStripItem[] { mnuEdit, mnuDelete });
 			m_ctxLayer.Size = new Size(153, 92);
 			mnuEdit.Size = new Size(152, 22);
@@ -543,7 +549,7 @@ namespace RenraRen
 			for (int n = 1; n < 256; n++)
 			{
 				string nstring = String.Format("{0}", n);
-				TreeNode layertreenode = styletree.Nodes.Add(nstring, nstring, n, n);
+				TreeNode layertreenode = styletree.Nodes.Add(nstring, nstring, n - 1, n - 1);
 				string path = basepath + stylename + "/" + nstring;
 				layertreenode.Tag = path + "/";
 				// A zero pointer means the slot is empty. Otherwise the returned string must be

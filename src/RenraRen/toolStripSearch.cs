@@ -250,12 +250,13 @@ namespace RenraRen
 
         /// <summary>
         /// Only nodes below the root level are added to EntityMatchList, in depth-first pre-order.
+        /// A root whose text matches is selected, not listed.
         /// </summary>
         private void searchTreeView(TreeView TreeViewIn, string TextToSearch)
         {
             foreach (TreeNode node in TreeViewIn.Nodes)
             {
-                if (node.Name.ToUpper().Contains(TextToSearch.ToUpper()))
+                if (node.Text.ToUpper().Contains(TextToSearch.ToUpper()))
                 {
                     TreeViewIn.SelectedNode = node;
                 }

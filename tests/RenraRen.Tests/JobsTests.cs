@@ -98,6 +98,11 @@ namespace RenraRen.Tests
 
                 program.Thumbnails.Items[1].Selected = true;
                 Assert.Same(Program.Node(tree, "lib", "Metals", "Brass"), tree.SelectedNode);
+
+                // An archive selected keeps the folder listed, and its items still lead the tree.
+                tree.SelectedNode = Program.Node(tree, "lib");
+                program.Thumbnails.Items[0].Selected = true;
+                Assert.Same(Program.Node(tree, "lib", "Metals", "Steel"), tree.SelectedNode);
             }
         }
 
@@ -112,6 +117,18 @@ namespace RenraRen.Tests
 
                 Assert.True(Directory.Exists(program.Material("lib.lwa/Stone")));
                 Assert.Equal("Stone", program.LibraryTree.Nodes[0].Nodes[0].Text);
+
+                // Cancel takes the focus, and closes, while the name is not alphanumeric.
+                bool cancelFocused = false;
+                Dialogs.Answer(f =>
+                {
+                    f.Controls["textIN"].Text = "a-b";
+                    f.Controls["textIN"].Focus();
+                    cancelFocused = f.Controls["btnCancel"].Focus();
+                    f.DialogResult = DialogResult.Cancel;
+                });
+                Program.Call(program.Library, "newFolderMenuItem_Click");
+                Assert.True(cancelFocused);
             }
         }
 
@@ -267,9 +284,17 @@ namespace RenraRen.Tests
                 Assert.Equal(new[] { "Steel", "Iron", "Blue Plastic", "Red Plastic" }, Program.Texts(plastics.Nodes));
 
                 TreeNode glass = Program.Node(tree, "lib", "Glass");
+                tree.SelectedNode = glass;
                 Program.Drop(tree, "lwatree_DragDrop", Program.Node(tree, "lib", "Textures", "Oak"), glass, DragDropEffects.Move);
                 Assert.Equal(new[] { "Oak" }, Program.Texts(glass.Nodes));
                 Assert.Empty(Program.Node(tree, "lib", "Textures").Nodes);
+                Assert.True(File.Exists(program.Material("lib.lwa/Glass/Oak")));
+                Assert.False(File.Exists(program.Material("lib.lwa/Textures/Oak")));
+
+                // The moved material, never listed in the thumbnails, is edited there.
+                tree.SelectedNode = Program.Node(tree, "lib", "Glass", "Oak");
+                Dialogs.Answer(f => Program.Call(f, "btnSave_Click"));
+                Program.Call(program.Library, "editToolStripMenuItem_Click");
             }
         }
 
@@ -315,10 +340,12 @@ namespace RenraRen.Tests
         {
             using (Program program = new Program())
             {
+                program.Session.ChangeMode(mode.Layer);
                 program.Session.ChangeMode(mode.Color);
                 TreeView colors = program.SessionTree;
                 TreeNode style = Program.Node(colors, strings.COLORMAT, "Style 1");
                 Assert.Equal(255, style.Nodes.Count);
+                Assert.Equal(0, style.Nodes[0].ImageIndex);
                 Assert.Equal(new[] { "Red Plastic" }, Program.Texts(style.Nodes[0].Nodes));
 
                 Dialogs.Answer(Dialogs.Result(DialogResult.Yes));
@@ -374,6 +401,7 @@ namespace RenraRen.Tests
                     for (int i = 0; i < 50 && program.Session.SessionName != "Archives\\car.lwa"; i++)
                         Program.Pump();
                     Assert.Equal(new[] { "default", "no material", "Chrome", "Paint" }, Program.Texts(program.SessionTree.Nodes[0].Nodes));
+                    Assert.Equal(3, Program.Field<ContextMenuStrip>(program.Session, "m_ctxModel").Items.Count);
                 }
             }
         }
