@@ -27,7 +27,7 @@ namespace mywidgets
         public myslider()
         {
             InitializeComponent();
-            ToolTips = new ToolTip();
+            ToolTips = new ToolTip(components = new Container());
             ToolTips.UseAnimation = true;
             ToolTips.UseFading = true;
             this.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));

@@ -13,7 +13,7 @@ namespace mywidgets {
 
 		public mycolorpicker() {
 			InitializeComponent();
-			ToolTips = new ToolTip();
+			ToolTips = new ToolTip(components = new System.ComponentModel.Container());
 
 			// unless the parent window is big, this control will not be
 			// expanded to the right.

@@ -13,7 +13,7 @@ namespace mywidgets
         public myimageselector()
         {
             InitializeComponent();
-            ToolTips = new ToolTip();
+            ToolTips = new ToolTip(components = new System.ComponentModel.Container());
             ToolTips.SetToolTip(this.btnBrowse, BrowseToolTip);
             this.Anchor = ((System.Windows.Forms.AnchorStyles)((System.Windows.Forms.AnchorStyles.Bottom | System.Windows.Forms.AnchorStyles.Left | System.Windows.Forms.AnchorStyles.Right)));
         }
@@ -43,7 +43,17 @@ namespace mywidgets
             RefreshRender();
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         #region Component Designer generated code
+        private System.ComponentModel.IContainer components;
         private ToolTip ToolTips;
         private System.Windows.Forms.OpenFileDialog ofdImage;
         private System.Windows.Forms.TextBox txtPath;

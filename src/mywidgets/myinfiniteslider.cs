@@ -23,7 +23,8 @@ namespace mywidgets
 			this.tbar.Value = 0;
 			this.tbar.TickFrequency = trackerPrecision;
 
-			this.ToolTips = new ToolTip();
+			this.ToolTips = new ToolTip(components = new System.ComponentModel.Container());
+			components.Add(timer);
 			this.ToolTips.UseAnimation = true;
 			this.ToolTips.UseFading = true;
 

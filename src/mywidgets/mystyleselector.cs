@@ -70,15 +70,15 @@ namespace mywidgets
             {
                 case 1:
                     CurrentStyle = Style.Style1;
-                    LayerSelected(CurrentStyle);
+                    LayerSelected?.Invoke(CurrentStyle);
                     break;
                 case 2:
                     CurrentStyle = Style.Style2;
-                    LayerSelected(CurrentStyle);
+                    LayerSelected?.Invoke(CurrentStyle);
                     break;
                 case 3:
                     CurrentStyle = Style.Style3;
-                    LayerSelected(CurrentStyle);
+                    LayerSelected?.Invoke(CurrentStyle);
                     break;
                 default:
                     break;

@@ -160,5 +160,13 @@ namespace RenraRen.Tests
             Assert.Equal("Images/wood.png", Child<TextBox>(selector).Text);
             Assert.False(selector.HasChanged(false));
         }
+
+        [Fact]
+        public void StyleSelectorTakesAStyleBeforeAnyoneListens()
+        {
+            mystyleselector selector = new mystyleselector();
+            selector.selectDefaultStyle();
+            Assert.Equal(1, selector.getCurrentStyleIndex());
+        }
     }
 }
