@@ -121,7 +121,8 @@ namespace RenraRen
             settings.IgnoreWhitespace = true;
             settings.IgnoreComments = true;
 
-            XmlReader reader = XmlReader.Create(Globals.SIMPLECTRL, settings);
+            // The file is read whole, so no handle on it stays open.
+            XmlReader reader = XmlReader.Create(new StringReader(File.ReadAllText(Globals.SIMPLECTRL)), settings);
 
             if (reader.ReadToFollowing("simplecontrols") == false) { return false; }
             string version = reader.GetAttribute("version");
