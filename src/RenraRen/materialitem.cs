@@ -121,18 +121,18 @@ namespace RenraRen
             materialitem th = new materialitem(Handle, Path, Templateid);
 
             IntPtr ptr;
-            bool dialog = false;
+            bool asked = false;
             // Repeats until no material exists at the candidate path. The first collision goes
             // straight to the rename prompt; every later collision shows the "exists" error first.
             while (LWHelper.LAFindMaterial(th.Handle, th.Path, out ptr))
             {
-                if (dialog)
+                if (asked)
                 {
                     MessageBox.Show(strings.MATEXIST,
                         strings.CLONEMAT, MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
-                dialog = true;
+                asked = true;
 
                 Marshal.PtrToStringAnsi(ptr);
                 Marshal.FreeBSTR(ptr);

@@ -29,7 +29,7 @@ namespace RenraRen
 		private DragDropEffects CurrentDragDropEffect;
 		private DragDropEffects ExternalDragDropEffect;
 		private Object DraggedItem;
-		private TreeNode CurrentlyFocuedNode;
+		private TreeNode CurrentlyFocusedNode;
 		private bool ItemDragDisallowed;
 
 		private PanelThumbnails m_thumbnails;
@@ -735,10 +735,10 @@ namespace RenraRen
 
 			// Focus on the selected node when the user dragged it
 			// over it
-			if (CurrentlyFocuedNode != targetNode)
+			if (CurrentlyFocusedNode != targetNode)
 			{
 				NodeExpandTimer.Stop();
-				CurrentlyFocuedNode = targetNode;
+				CurrentlyFocusedNode = targetNode;
 				NodeExpandTimer.Start();
 			}
 
@@ -749,7 +749,7 @@ namespace RenraRen
 
 		private void NodeExpandTimer_Tick(object sender, EventArgs e)
 		{
-			CurrentlyFocuedNode.Expand();
+			CurrentlyFocusedNode.Expand();
 			NodeExpandTimer.Stop();
 		}
 

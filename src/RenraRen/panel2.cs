@@ -23,7 +23,7 @@ namespace RenraRen
 		private TreeView colortree;
 		private TreeView layertree;
 		private TreeView modeltree;
-		private TreeNode CurrentlyFocuedNode;
+		private TreeNode CurrentlyFocusedNode;
 		private mystyleselector styleSelector;
 		/// <summary>
 		/// Zero means no session is open; Unload relies on this to avoid closing twice.
@@ -175,11 +175,11 @@ namespace RenraRen
 
 			// If the node where the cursor is hovering is not the one
 			// that is currently focused, select the new node.
-			if (CurrentlyFocuedNode != TargetNode)
+			if (CurrentlyFocusedNode != TargetNode)
 			{
 				// Stopping before restarting makes the full delay begin again on each new node.
 				NodeExpandTimer.Stop();
-				CurrentlyFocuedNode = TargetNode;
+				CurrentlyFocusedNode = TargetNode;
 				NodeExpandTimer.Start();
 				// Since the timer is enabled, the target node will
 				// automatically expand.
@@ -196,7 +196,7 @@ namespace RenraRen
 		/// </summary>
 		private void NodeExpandTimer_Tick(object sender, EventArgs e)
 		{
-			CurrentlyFocuedNode.Expand();
+			CurrentlyFocusedNode.Expand();
 			NodeExpandTimer.Stop();
 		}
 		void modeltree_DragEnter(object sender, DragEventArgs e)
@@ -296,15 +296,15 @@ namespace RenraRen
 			materialitem mi = (materialitem)modeltree.SelectedNode.Tag;
 			materialitem newitem = new materialitem(mi.Handle, mi.Path, mi.Templateid);
 			IntPtr outpathsp;
-			bool renewuntilformofarnetcrap = false;
+			bool asked = false;
 			// Keeps asking for a new name until no material exists at the target path, or until
 			// the user cancels. The message is skipped on the first pass, so it only shows when a
 			// renamed clash also exists.
 			while (LWHelper.LAFindMaterial(newitem.Handle, newitem.Path, out outpathsp))
 			{
-				if (renewuntilformofarnetcrap)
+				if (asked)
 					MessageBox.Show(strings.MATEXIST, strings.CLONEMAT, MessageBoxButtons.OK, MessageBoxIcon.Stop);
-				renewuntilformofarnetcrap = true;
+				asked = true;
 				System.Runtime.InteropServices.Marshal.PtrToStringAnsi(outpathsp);
 				// The string returned by native code is freed here, even though the loop does not
 				// use it.
