@@ -53,7 +53,7 @@ namespace mywidgets
 
         public String Label
         {
-             set{lbint1.Text= value;}
+             set{lblName.Text= value;}
         }
 
         public decimal Max
@@ -158,7 +158,7 @@ namespace mywidgets
         private System.ComponentModel.IContainer components;
 
         private ToolTip ToolTips;
-        private System.Windows.Forms.Label lbint1;
+        private System.Windows.Forms.Label lblName;
         private NoFocusTrackBar tbar;
         private System.Windows.Forms.NumericUpDown nud;
 
@@ -168,21 +168,21 @@ namespace mywidgets
         /// </summary>
         private void InitializeComponent()
         {
-            this.lbint1 = new System.Windows.Forms.Label();
+            this.lblName = new System.Windows.Forms.Label();
             this.tbar = new NoFocusTrackBar();
             this.nud = new System.Windows.Forms.NumericUpDown();
             ((System.ComponentModel.ISupportInitialize)(this.tbar)).BeginInit();
             ((System.ComponentModel.ISupportInitialize)(this.nud)).BeginInit();
             this.SuspendLayout();
             // 
-            // lbint1
+            // lblName
             // 
-            this.lbint1.AutoSize = true;
-            this.lbint1.Location = new System.Drawing.Point(322, 12);
-            this.lbint1.Name = "lbint1";
-            this.lbint1.Size = new System.Drawing.Size(33, 13);
-            this.lbint1.TabIndex = 13;
-            this.lbint1.Text = "Label";
+            this.lblName.AutoSize = true;
+            this.lblName.Location = new System.Drawing.Point(322, 12);
+            this.lblName.Name = "lblName";
+            this.lblName.Size = new System.Drawing.Size(33, 13);
+            this.lblName.TabIndex = 13;
+            this.lblName.Text = "Label";
             // 
             // tbar
             // 
@@ -211,7 +211,7 @@ namespace mywidgets
             this.AutoScroll = true;
             this.AutoSize = true;
             this.Controls.Add(this.nud);
-            this.Controls.Add(this.lbint1);
+            this.Controls.Add(this.lblName);
             this.Controls.Add(this.tbar);
             this.Name = "myslider";
             this.Size = new System.Drawing.Size(415, 48);

@@ -119,7 +119,7 @@ namespace mywidgets
 		/// </summary>
 		public string Label
 			{
-			set { this.lbint1.Text = value; }
+			set { this.lblName.Text = value; }
 			}
 
 		decimal maxValue, minValue;
