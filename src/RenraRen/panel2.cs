@@ -54,7 +54,7 @@ namespace RenraRen
 		/// Every tree already loaded is rebuilt; a tree not loaded yet picks up the new style when
 		/// LoadColor or LoadLayer first populates it.
 		/// </summary>
-		void styleSelector_LayerSelected(mywidgets.Style selectedStyle)
+		void styleSelector_StyleSelected(mywidgets.Style selectedStyle)
 		{
 			if (colortree.Nodes.Count > 0)
 				PopulateColorTree();
@@ -125,7 +125,7 @@ namespace RenraRen
 			// mode.
 			setTreeViewDimensions(true);
 			styleSelector = new mystyleselector();
-			styleSelector.LayerSelected += new mystyleselector.LayerSelectedHandler(styleSelector_LayerSelected);
+			styleSelector.StyleSelected += new mystyleselector.StyleSelectedHandler(styleSelector_StyleSelected);
 			styleSelector.Location = new Point(0, toolStripHeight);
 			styleSelector.Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Right;
 			styleSelector.selectDefaultStyle();

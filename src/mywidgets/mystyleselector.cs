@@ -6,7 +6,7 @@ namespace mywidgets
 {
     /// <summary>
     /// Three radio buttons in one container, so checking one unchecks the others. Each new choice
-    /// raises LayerSelected.
+    /// raises StyleSelected.
     /// </summary>
     public class mystyleselector : UserControl
     {
@@ -15,8 +15,8 @@ namespace mywidgets
         private RadioButton rBStyle2;
         private RadioButton rBStyle3;
 
-        public delegate void LayerSelectedHandler(Style selectedLayer);
-        public event LayerSelectedHandler LayerSelected;
+        public delegate void StyleSelectedHandler(Style selectedStyle);
+        public event StyleSelectedHandler StyleSelected;
         /// <summary>
         /// Holds the default value of Style until a button is first checked.
         /// </summary>
@@ -28,7 +28,7 @@ namespace mywidgets
         }
 
         /// <summary>
-        /// This raises LayerSelected with Style1 only if rBStyle1 was not already checked, because
+        /// This raises StyleSelected with Style1 only if rBStyle1 was not already checked, because
         /// CheckedChanged fires only on a change.
         /// </summary>
         public void selectDefaultStyle()
@@ -70,15 +70,15 @@ namespace mywidgets
             {
                 case 1:
                     CurrentStyle = Style.Style1;
-                    LayerSelected?.Invoke(CurrentStyle);
+                    StyleSelected?.Invoke(CurrentStyle);
                     break;
                 case 2:
                     CurrentStyle = Style.Style2;
-                    LayerSelected?.Invoke(CurrentStyle);
+                    StyleSelected?.Invoke(CurrentStyle);
                     break;
                 case 3:
                     CurrentStyle = Style.Style3;
-                    LayerSelected?.Invoke(CurrentStyle);
+                    StyleSelected?.Invoke(CurrentStyle);
                     break;
                 default:
                     break;
