@@ -119,10 +119,10 @@ namespace RenraRen
 
             // Reloads only when the folder node changes. Clear drops items and columns, and the
             // image list is emptied back to the placeholder.
-            if (!object.ReferenceEquals(node, m_old))
+            if (!object.ReferenceEquals(node, m_folder))
             {
                 Cursor.Current = Cursors.WaitCursor;
-                m_old = node;
+                m_folder = node;
                 listViewNodes.Clear();
                 imageList1.Images.Clear();
                 imageList1.Images.Add(Properties.Resources.ThumbnailPlaceholder);
@@ -130,8 +130,7 @@ namespace RenraRen
 
                 foreach (TreeNode n in node.Nodes)
                 {
-                    materialitem subnodetag = (materialitem)n.Tag;
-                    AddSingleItem(subnodetag);
+                    AddSingleItem((materialitem)n.Tag);
                 }
                 Cursor.Current = Cursors.Default;
             }
@@ -143,7 +142,7 @@ namespace RenraRen
         /// Folder node whose materials are currently listed. The item menus and selection work in
         /// this folder, which stays listed while an archive node is selected.
         /// </summary>
-        TreeNode m_old;
+        TreeNode m_folder;
 
         void CreateContextMenu()
         {
@@ -225,7 +224,7 @@ namespace RenraRen
             node.Name = newmaterial.GetName();
             node.Tag = newmaterial;
             // Inserted at the top of the folder, matching the insert at index 0 in the list.
-            m_old.Nodes.Insert(0, node);
+            m_folder.Nodes.Insert(0, node);
             this.AddSingleItem(newmaterial);
 
 
@@ -256,7 +255,7 @@ namespace RenraRen
 
             listViewNodes.SelectedItems[0].Remove();
 
-            m_old.Nodes.RemoveByKey(material.GetName());
+            m_folder.Nodes.RemoveByKey(material.GetName());
 
         }
         /// <summary>
@@ -268,7 +267,7 @@ namespace RenraRen
             materialitem material = (materialitem)(listViewNodes.SelectedItems[0].Tag);
 
             // Searches only the folder's direct children, by node Name rather than Text.
-            TreeNode[] nodes = m_old.Nodes.Find(material.GetName(), false);
+            TreeNode[] nodes = m_folder.Nodes.Find(material.GetName(), false);
             if (nodes.Count() == 0) return;
             nodes[0].TreeView.SelectedNode = nodes[0];
         }
