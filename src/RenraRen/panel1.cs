@@ -23,7 +23,7 @@ namespace RenraRen
 
 		private ContextMenuStrip m_ctxmnu;
 		private ContextMenuStrip m_directorymnu;
-		private ContextMenuStrip m_root;
+		private ContextMenuStrip m_archivemnu;
 
 		private KeyEventArgs CurrentKeyEventArgs;
 		private DragDropEffects CurrentDragDropEffect;
@@ -218,17 +218,17 @@ namespace RenraRen
 			if (!addremovearchives.LoadXML(archives))
 				return;
 
-			foreach (archivefile archiveevent in archives)
+			foreach (archivefile archive in archives)
 			{
-				string archivepath = Globals.LWA + "\\" + archiveevent.Path;
+				string archivepath = Globals.LWA + "\\" + archive.Path;
 				int ArchiveHandle = LWHelper.LAOpen(archivepath, Globals.LGA + "\\geometry.lga");
 				if (ArchiveHandle == 0)
 				{
-					MessageBox.Show("Failed to load " + archiveevent.Path);
+					MessageBox.Show("Failed to load " + archive.Path);
 				}
 				else
 				{
-					TreeNode archivenode = lwatree.Nodes.Add(Path.GetFileNameWithoutExtension(archiveevent.Path));
+					TreeNode archivenode = lwatree.Nodes.Add(Path.GetFileNameWithoutExtension(archive.Path));
 					// The tree has three levels. Level 0 is an archive with an archiveitem Tag.
 					// Level 1 is a folder with a path string Tag ending in "/". Level 2 is a
 					// material with a materialitem Tag. The menus, drag and drop and selection
@@ -262,21 +262,21 @@ namespace RenraRen
 					}
 
 					IntPtr surfacename;
-					IntPtr path2;
-					IntPtr templateid2;
+					IntPtr materialpath;
+					IntPtr templateid;
 
 					if (LWHelper.LAGetFirstMaterial(ArchiveHandle, ""))
 					{
-						while (LWHelper.LAGetNextMaterial(ArchiveHandle, out surfacename, out path2, out templateid2))
+						while (LWHelper.LAGetNextMaterial(ArchiveHandle, out surfacename, out materialpath, out templateid))
 						{
 							Marshal.PtrToStringAnsi(surfacename);
-							string cpath = Marshal.PtrToStringAnsi(path2);
-							string ctempid = Marshal.PtrToStringAnsi(templateid2);
+							string cpath = Marshal.PtrToStringAnsi(materialpath);
+							string ctempid = Marshal.PtrToStringAnsi(templateid);
 							// The strings are copied by PtrToStringAnsi before the buffers are
 							// freed, so this order must be kept.
 							Marshal.FreeBSTR(surfacename);
-							Marshal.FreeBSTR(path2);
-							Marshal.FreeBSTR(templateid2);
+							Marshal.FreeBSTR(materialpath);
+							Marshal.FreeBSTR(templateid);
 
 							materialitem element = new materialitem(ArchiveHandle, cpath, ctempid);
 
@@ -318,7 +318,7 @@ namespace RenraRen
 			ToolStripMenuItem duplicateToolStripMenuItem = new ToolStripMenuItem();
 			ToolStripMenuItem deleteToolStripMenuItem = new ToolStripMenuItem();
 			ToolStripMenuItem editSimple = new ToolStripMenuItem();
-			m_root = new ContextMenuStrip();
+			m_archivemnu = new ContextMenuStrip();
 
 			//
 			// contextMenuStrip1
@@ -379,11 +379,11 @@ namespace RenraRen
 				new System.EventHandler(this.newmaterial_Click);
 
 			ToolStripMenuItem newFolderMenuItem = new ToolStripMenuItem();
-			this.m_root.Items.AddRange(new ToolStripItem[] {
+			this.m_archivemnu.Items.AddRange(new ToolStripItem[] {
 			newFolderMenuItem});
 
-			this.m_root.Name = "contextMenuStrip3";
-			this.m_root.Size = new Size(153, 92);
+			this.m_archivemnu.Name = "contextMenuStrip3";
+			this.m_archivemnu.Size = new Size(153, 92);
 
 			//
 			// newfolder
@@ -425,8 +425,8 @@ namespace RenraRen
 		private void newFolderMenuItem_Click(object sender, EventArgs e)
 		{
 			bool FolderExists = false;
-			archiveitem archive2 = (archiveitem)lwatree.SelectedNode.Tag;
-			string name2;
+			archiveitem archive = (archiveitem)lwatree.SelectedNode.Tag;
+			string name;
 			TextRequest req;
 			DialogResult res;
 
@@ -437,25 +437,25 @@ namespace RenraRen
 				if (res != DialogResult.OK)
 					return;
 
-				name2 = req.GetText();
+				name = req.GetText();
 				// The dialog is shown again until the user cancels or picks a name that is not
 				// found in the archive.
-				FolderExists = LWHelper.LAFindFolder(archive2.Handle, archive2.Path + "\\" + name2);
+				FolderExists = LWHelper.LAFindFolder(archive.Handle, archive.Path + "\\" + name);
 				if (FolderExists)
 					MessageBox.Show("The folder already exists, please chose a new name");
 				
 			} while (FolderExists);
 			
-			if (!LWHelper.LACreateFolder(archive2.Handle, name2))
+			if (!LWHelper.LACreateFolder(archive.Handle, name))
 			{
 				MessageBox.Show("Error: failed to create folder");
 				return;
 			}
 
-			TreeNode newNode = new TreeNode(name2);
-			newNode.Name = name2;
+			TreeNode newNode = new TreeNode(name);
+			newNode.Name = name;
 			lwatree.SelectedNode.Nodes.Insert(0, newNode);
-			newNode.Tag = archive2.Path + name2 + "/";
+			newNode.Tag = archive.Path + name + "/";
 		}
 
 		private void editToolStripMenuItem_Click(object sender, EventArgs e)
@@ -589,7 +589,7 @@ namespace RenraRen
 			if (ExternalDragDropEffect != DragDropEffects.None)
 				return;
 
-			Point pt = ((TreeView)(sender)).PointToClient(new Point(e.X, e.Y));
+			Point pt = ((TreeView)sender).PointToClient(new Point(e.X, e.Y));
 			TreeNode n = ((TreeView)sender).GetNodeAt(pt);
 			if (n == null) return;
 			// Drops are accepted only on folder nodes.
@@ -601,12 +601,12 @@ namespace RenraRen
 				// the cursor. This relies on DragOver having run for the target node. The copy
 				// always goes into the target folder's own archive.
 				archiveitem archive = (archiveitem)lwatree.SelectedNode.Parent.Tag;
-				int archsrc = archive.Handle;
+				int archdst = archive.Handle;
 
 				string newpath = (string)lwatree.SelectedNode.Tag;
 				materialitem srcmtl = (materialitem)nToMove.Tag;
 				newpath += srcmtl.GetName();
-				materialitem dstmat = new materialitem(archsrc, newpath, srcmtl.Templateid);
+				materialitem dstmat = new materialitem(archdst, newpath, srcmtl.Templateid);
 
 				//
 				// Check that the material path doesn't already exist
@@ -615,7 +615,7 @@ namespace RenraRen
 				// The loop repeats while the destination name is taken. Renaming checks the new
 				// name again, replacing deletes the existing material and leaves the loop, and
 				// cancelling aborts the drop.
-				while (LWHelper.LAFindMaterial(archsrc, dstmat.Path, out currentpath))
+				while (LWHelper.LAFindMaterial(archdst, dstmat.Path, out currentpath))
 				{
 					string validpath = Marshal.PtrToStringAnsi(currentpath);
 					Marshal.FreeBSTR(currentpath);
@@ -629,12 +629,11 @@ namespace RenraRen
 
 					dstmat.SetName(rd.name);
 
-					// An archive check the replace checkbox, we want to overwrite the file
+					// The user checked the replace checkbox: to overwrite the file
 					// so we delete it before copying
 					if (rd.Replace)
 					{
-						bool res2 = LWHelper.LADelete(archsrc, validpath);
-						if (!res2)
+						if (!LWHelper.LADelete(archdst, validpath))
 						{
 							MessageBox.Show(strings.ERRDEL, strings.REPLACEMAT, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 							return;
@@ -715,7 +714,7 @@ namespace RenraRen
 			if ( node.Level == 0 )
 			{
 				lwatree.SelectedNode = node;
-				m_root.Show(lwatree, pt);
+				m_archivemnu.Show(lwatree, pt);
 			}
 		}
 
@@ -725,8 +724,8 @@ namespace RenraRen
 			TreeView treeView = (TreeView)sender;
 
 			// Get the node that is being dragged over
-			Point pt = (treeView).PointToClient(new Point(e.X, e.Y));
-			TreeNode targetNode = (treeView).GetNodeAt(pt);
+			Point pt = treeView.PointToClient(new Point(e.X, e.Y));
+			TreeNode targetNode = treeView.GetNodeAt(pt);
 			// Ignore forbidden drop zones (such as on items)
 			if (targetNode == null) return;
 			// Hovering over a material changes neither the selection nor the expand timer.
