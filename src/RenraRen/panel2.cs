@@ -464,9 +464,9 @@ namespace RenraRen
 				// The built-in entries are pinned to indices 0 and 1 with lower-case keys. The
 				// delete check and IndexOfKey("no material") both depend on these keys.
 				if (String.Compare(namest, "default", true) == 0)
-					tnode = root.Nodes.Insert(0, (namest.ToLower()), strings.DEFAULTMATERIAL);
+					tnode = root.Nodes.Insert(0, namest.ToLower(), strings.DEFAULTMATERIAL);
 				else if (String.Compare(namest, "no material", true) == 0)
-					tnode = root.Nodes.Insert(1, (namest.ToLower()), strings.NOMATERIAL);
+					tnode = root.Nodes.Insert(1, namest.ToLower(), strings.NOMATERIAL);
 				else
 					tnode = root.Nodes.Add(namest, namest);
 				tnode.Tag = newitem;
@@ -586,8 +586,7 @@ namespace RenraRen
 
 				string dest = (string)TargetNode.Parent.Tag;
 				materialitem minfo = (materialitem)TargetNode.Tag;
-				bool b = LWHelper.LADelete(minfo.Handle, minfo.Path);
-				if (!b)
+				if (!LWHelper.LADelete(minfo.Handle, minfo.Path))
 				{
 					MessageBox.Show(strings.ERRDEL, strings.REPLACEMAT, MessageBoxButtons.OK, MessageBoxIcon.Stop);
 					return;
@@ -622,8 +621,7 @@ namespace RenraRen
 					newitem.SetName(dlg.name);
 					if (dlg.Replace)
 					{
-						bool b = LWHelper.LADelete(m_sessionhandle, outpath);
-						if (!b)
+						if (!LWHelper.LADelete(m_sessionhandle, outpath))
 						{
 							MessageBox.Show(strings.ERRDEL, strings.REPLACEMAT, MessageBoxButtons.OK, MessageBoxIcon.Stop);
 							return;
