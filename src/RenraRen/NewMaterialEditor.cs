@@ -238,8 +238,8 @@ namespace RenraRen
                 XmlReader entryreader = XmlReader.Create(new StringReader(newitem.Xml), settings);
                 // Starting size that PopulateControls may adjust; the form then takes the result.
                 Size initial = new Size(650, 800);
-                Size ned = new Size( 100,100 );
-                m_controls.PopulateControls(entryreader, pnlControls, ned, ref initial);
+                Size minimum = new Size( 100,100 );
+                m_controls.PopulateControls(entryreader, pnlControls, minimum, ref initial);
                 Size = initial;
                 boxPreview.Refresh();
             }
@@ -265,18 +265,18 @@ namespace RenraRen
 
         public class templateitem
         {
-            string n;
-            string x;
-            materialitem m;
+            string m_name;
+            string m_xml;
+            materialitem m_material;
             public templateitem( string name, string xml, materialitem material)
             {
-                n = name;
-                x = xml;
-                m = material;
+                m_name = name;
+                m_xml = xml;
+                m_material = material;
             }
-            public string Xml { get { return x; } }
-            public override string ToString() { return n; }
-            public materialitem Material { get { return m; } }
+            public string Xml { get { return m_xml; } }
+            public override string ToString() { return m_name; }
+            public materialitem Material { get { return m_material; } }
         }
 
 

@@ -70,7 +70,7 @@ namespace RenraRen
 
             Size size = new Size(650, 800);
 
-            Size siderenderer = new Size(100, 100);
+            Size minimum = new Size(100, 100);
 
             XmlReaderSettings settings = new XmlReaderSettings();
             // Fragment level lets the template text hold several top-level nodes and no XML
@@ -99,7 +99,7 @@ namespace RenraRen
             }
 
             // size goes in by ref as 650x800, and the form takes whatever size comes back.
-            if (!m_controls.PopulateControls(reader, pnlControls, siderenderer, ref size))
+            if (!m_controls.PopulateControls(reader, pnlControls, minimum, ref size))
             {
                  MessageBox.Show("Could not read material template controls", "Edit Material", MessageBoxButtons.OK, MessageBoxIcon.Error);
                  return false;

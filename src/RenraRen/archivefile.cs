@@ -6,21 +6,21 @@ namespace RenraRen
     /// </summary>
     public class archivefile
     {
-        string p;
+        string m_path;
 
         public archivefile(string path)
         {
-            p = path;
+            m_path = path;
         }
 
         override public string ToString()
         {
-            return System.IO.Path.GetFileName(p);
+            return System.IO.Path.GetFileName(m_path);
         }
 
         public string Path
         {
-            get { return p; }
+            get { return m_path; }
         }
     }
 }

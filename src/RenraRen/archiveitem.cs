@@ -8,25 +8,25 @@ namespace RenraRen
     /// </summary>
     public class archiveitem
     {
-        string p;
-        int h;
+        string m_path;
+        int m_handle;
 
         public archiveitem(string path, int handle)
         {
-            p = path;
-            h = handle;
+            m_path = path;
+            m_handle = handle;
         }
 
         public string Path
         {
-            get { return p; }
-            set { p = value;}
+            get { return m_path; }
+            set { m_path = value;}
         }
 
         public int Handle
         {
-            get { return h; }
-            set { h = value; }
+            get { return m_handle; }
+            set { m_handle = value; }
         }
     }
 }

@@ -13,17 +13,15 @@ namespace RenraRen
     /// </summary>
     public class materialitem
     {
-        String p, t;
-        int h;
-        Image i;
+        String m_path, m_templateid;
+        int m_handle;
+        Image m_thumbnail;
 
         public materialitem(int handle, String path, String templateid)
         {
-            p = path;
-            t = templateid;
-            h = handle;
-            i = RenraRen.Properties.Resources.ThumbnailPlaceholder;
-
+            m_path = path;
+            m_templateid = templateid;
+            m_handle = handle;
             Thumbnail = null;
         }
 
@@ -54,15 +52,15 @@ namespace RenraRen
 
         public DialogResult EditFull()
         {
-            RenraRen.MaterialEditor t = new RenraRen.MaterialEditor();
+            RenraRen.MaterialEditor editor = new RenraRen.MaterialEditor();
 
-            t.LoadEditor(GetName(), Path);
+            editor.LoadEditor(GetName(), Path);
 
-            DialogResult dr = t.ShowDialog();
-            t.Dispose();
+            DialogResult dr = editor.ShowDialog();
+            editor.Dispose();
 
             if (dr != DialogResult.OK)
-                return t.DialogResult;
+                return editor.DialogResult;
 
             // A thumbnail never generated is fetched, already edited, when it is first listed.
             IntPtr ptr;
@@ -77,17 +75,17 @@ namespace RenraRen
 
         public DialogResult EditSimple()
         {
-            RenraRen.SimpleMaterialEditor t =
+            RenraRen.SimpleMaterialEditor editor =
                 new RenraRen.SimpleMaterialEditor();
 
-            if (!t.LoadEditor(Templateid, GetName(), GetFile(), Path))
+            if (!editor.LoadEditor(Templateid, GetName(), GetFile(), Path))
                 return DialogResult.Abort;
 
-            DialogResult dr = t.ShowDialog();
-            t.Dispose();
+            DialogResult dr = editor.ShowDialog();
+            editor.Dispose();
 
             if (dr != DialogResult.OK)
-                return t.DialogResult;
+                return editor.DialogResult;
 
             // A thumbnail never generated is fetched, already edited, when it is first listed.
             IntPtr ptr;
@@ -102,13 +100,13 @@ namespace RenraRen
 
         public DialogResult NewFromTemplate()
         {
-            RenraRen.NewMaterialEditor t = new RenraRen.NewMaterialEditor();
+            RenraRen.NewMaterialEditor editor = new RenraRen.NewMaterialEditor();
 
-            if (!t.LoadEditor(this))
+            if (!editor.LoadEditor(this))
                 return DialogResult.Abort;
 
-            DialogResult ret = t.ShowDialog();
-            t.Dispose();
+            DialogResult ret = editor.ShowDialog();
+            editor.Dispose();
 
             return ret;
         }
@@ -118,13 +116,13 @@ namespace RenraRen
         /// </summary>
         public materialitem Duplicate()
         {
-            materialitem th = new materialitem(Handle, Path, Templateid);
+            materialitem copy = new materialitem(Handle, Path, Templateid);
 
             IntPtr ptr;
             bool asked = false;
             // Repeats until no material exists at the candidate path. The first collision goes
             // straight to the rename prompt; every later collision shows the "exists" error first.
-            while (LWHelper.LAFindMaterial(th.Handle, th.Path, out ptr))
+            while (LWHelper.LAFindMaterial(copy.Handle, copy.Path, out ptr))
             {
                 if (asked)
                 {
@@ -138,7 +136,7 @@ namespace RenraRen
                 Marshal.FreeBSTR(ptr);
 
                 rename rn = new rename();
-                rn.newname = th.GetName();
+                rn.newname = copy.GetName();
 
                 DialogResult dr = rn.ShowDialog();
                 if (dr != DialogResult.OK)
@@ -148,15 +146,15 @@ namespace RenraRen
                     return null;
                 }
 
-                th.SetName(rn.newname);
+                copy.SetName(rn.newname);
                 rn.Dispose();
-                th.Thumbnail = Thumbnail;
+                copy.Thumbnail = Thumbnail;
             }
 
-            // Passing th.Handle as the destination archive keeps the copy in the same archive as
+            // Passing copy.Handle as the destination archive keeps the copy in the same archive as
             // the source.
-            if (!LWHelper.LACopy(Handle, Path, th.GetFolderPath(),
-                th.GetName(), th.Handle))
+            if (!LWHelper.LACopy(Handle, Path, copy.GetFolderPath(),
+                copy.GetName(), copy.Handle))
             {
                 MessageBox.Show(strings.ERRCLONE,
                     strings.CLONEMAT, MessageBoxButtons.OK,
@@ -164,7 +162,7 @@ namespace RenraRen
                 return null;
             }
 
-            return th;
+            return copy;
         }
 
         /// <summary>
@@ -173,8 +171,7 @@ namespace RenraRen
         /// </summary>
         public String GetFile()
         {
-            String path = p;
-            String[] d = path.Split('/');
+            String[] d = m_path.Split('/');
             return d[2];
         }
 
@@ -183,7 +180,7 @@ namespace RenraRen
         /// </summary>
         public String GetFolderPath()
         {
-            return p.Substring(0, p.LastIndexOf('/') + 1);
+            return m_path.Substring(0, m_path.LastIndexOf('/') + 1);
         }
 
         /// <summary>
@@ -192,8 +189,7 @@ namespace RenraRen
         /// </summary>
         public String GetFolderName()
         {
-            String path = p;
-            String[] d = path.Split('/');
+            String[] d = m_path.Split('/');
             if (d.Length < 5) /* Not in folders */
                 return null;
 
@@ -202,8 +198,7 @@ namespace RenraRen
 
         public String GetName()
         {
-            String path = p;
-            String[] d = path.Split('/');
+            String[] d = m_path.Split('/');
             return d[d.Length - 1];
         }
 
@@ -213,9 +208,7 @@ namespace RenraRen
         /// </summary>
         public void SetName(String newname)
         {
-            string pd = p.Substring(0, p.LastIndexOf('/') + 1);
-            pd += newname;
-            p = pd;
+            m_path = m_path.Substring(0, m_path.LastIndexOf('/') + 1) + newname;
         }
 
         /// <summary>
@@ -238,26 +231,26 @@ namespace RenraRen
 
         public String Path
         {
-            get { return p; }
-            set { p = value; }
+            get { return m_path; }
+            set { m_path = value; }
         }
 
         public Image Thumbnail
         {
-            get { return i; }
-            set { i = value;
+            get { return m_thumbnail; }
+            set { m_thumbnail = value;
             }
         }
 
         public String Templateid
         {
-            get { return t; }
-            set { t = value; }
+            get { return m_templateid; }
+            set { m_templateid = value; }
         }
 
         public int Handle
         {
-            get { return h; }
+            get { return m_handle; }
         }
     }
 }

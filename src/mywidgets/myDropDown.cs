@@ -170,10 +170,10 @@ namespace mywidgets
         decimal value;
 
 
-        public cbdata(string n, decimal v)
+        public cbdata(string name, decimal value)
         {
-            name = n;
-            value = v;
+            this.name = name;
+            this.value = value;
         }
 
         public override string ToString()
