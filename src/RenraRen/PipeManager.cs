@@ -64,11 +64,9 @@ namespace RenraRen
 
             while (true)
             {
-                bool success;
-
                 // With no timeout WaitOne returns true, so the loop ends only through the exit
                 // flag.
-                success = _this._readEvent.WaitOne();
+                bool success = _this._readEvent.WaitOne();
                 if (_this.IsNeedExit)
                 {
                     // Stop has been called: the pipe and the events are released here.
@@ -89,9 +87,7 @@ namespace RenraRen
 
         private void ReceiveMessage()
         {
-            string message;
-
-            message = this.ReadFromPipe();
+            string message = this.ReadFromPipe();
             // Marshals the text to the UI thread; Invoke blocks until SetCurrentModel returns.
             _form.Invoke(new Form1.SetCurrentModelDelegate(_form.SetCurrentModel), message);
         }
@@ -113,7 +109,7 @@ namespace RenraRen
             Byte[] buffer = new Byte[4096];
             // One read of up to 4096 bytes is treated as one message; trailing zero bytes are
             // stripped, and an all-zero or empty read gives "".
-            int count = _pipe.Read(buffer, 0, 0x1000);
+            int count = _pipe.Read(buffer, 0, buffer.Length);
 
             for (; (count > 0) && (buffer[count - 1] == 0); count--)
             {

@@ -114,12 +114,12 @@ namespace RenraRen
 
             // Example: rightmost control at 500 gives w 580; s.Width only shrinks to it, never
             // grows.
-            w += (80);
+            w += 80;
             if (w < s.Width)
                 s.Width = w;
 
             // Height adds the panel's offset in its parent plus an 80 pixel margin.
-            h = h + panel.Top + (80);
+            h = h + panel.Top + 80;
 
             // Extra 20 pixels leave room for a visible horizontal scroll bar.
             if (panel.HorizontalScroll.Visible)
@@ -192,7 +192,7 @@ namespace RenraRen
                     // Retrieve current setting for control from Lightwave preview.
                     LWHelper.MEGetInt(m_PreviewHandle, ctrl.Parameter, out intval);
                     // Assign setting retrieved from preview to control group.
-                    ctrl.Decimalvalue = (decimal)intval;
+                    ctrl.Decimalvalue = intval;
                     break;
                 // Any other datatype rejects the control before min, max and step are read.
                 default:
@@ -261,7 +261,7 @@ namespace RenraRen
                     // Retrieve current setting for control from Lightwave preview.
                     LWHelper.MEGetInt(m_PreviewHandle, ctrl.Parameter, out intval);
                     // Assign setting retrieved from preview to control group.
-                    ctrl.Decimalvalue = (decimal)intval;
+                    ctrl.Decimalvalue = intval;
                     break;
                 default:
                     // Unlike ReadSlider, an unknown datatype shows its own message here before
@@ -885,7 +885,7 @@ namespace RenraRen
                 else if (b.Datatype == "float")
                 {
                     // Convert to float. 
-                    float val = (float)(float)b.Decimalvalue;
+                    float val = (float)b.Decimalvalue;
 
                     // A failed set is ignored, the same as a successful one, so the method still
                     // returns true.

@@ -86,8 +86,8 @@ namespace mywidgets
             if (tbar.Maximum > tbar.Minimum)
             {
                 int spread = tbar.Maximum - tbar.Minimum;
-                decimal smallstepval = (decimal)SmallChangePercentage / (decimal)100;
-                decimal largestepval = (decimal)LargeChangePercentage / (decimal)100;
+                decimal smallstepval = (decimal)SmallChangePercentage / 100;
+                decimal largestepval = (decimal)LargeChangePercentage / 100;
                 int smallstep = (int)(spread * smallstepval);
                 int largestep = (int)(spread * largestepval);
                 tbar.SmallChange = smallstep;

@@ -37,15 +37,15 @@ namespace mywidgets {
 		private void tbRed_Scroll(object sender, EventArgs e) {
 			// Scroll is raised only by user action, so writing the trackbar back from the
 			// ValueChanged handler does not loop.
-			nudR.Value = (decimal)tbRed.Value;
+			nudR.Value = tbRed.Value;
 		}
 
 		private void tbGreen_Scroll(object sender, EventArgs e) {
-			nudG.Value = (decimal)tbGreen.Value;
+			nudG.Value = tbGreen.Value;
 		}
 
 		private void tbBlue_Scroll(object sender, EventArgs e) {
-			nudB.Value = (decimal)tbBlue.Value;
+			nudB.Value = tbBlue.Value;
 		}
 
 		private void nudR_ValueChanged(object sender, EventArgs e) {
@@ -84,9 +84,9 @@ namespace mywidgets {
 			if (cdMain.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 				// Each assignment raises ValueChanged, so the trackbars and fractions follow the
 				// dialog colour.
-				nudR.Value = (decimal)cdMain.Color.R;
-				nudG.Value = (decimal)cdMain.Color.G;
-				nudB.Value = (decimal)cdMain.Color.B;
+				nudR.Value = cdMain.Color.R;
+				nudG.Value = cdMain.Color.G;
+				nudB.Value = cdMain.Color.B;
 				// ParentForm is null while the control is not hosted on a form.
 				if (this.ParentForm != null)
 					this.ParentForm.Refresh();

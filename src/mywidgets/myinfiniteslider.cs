@@ -17,7 +17,7 @@ namespace mywidgets
 		public myinfiniteslider()
 			{
 			InitializeComponent();
-			this.tbar.Minimum = -1000;
+			this.tbar.Minimum = -trackerPrecision;
 			this.tbar.Maximum = trackerPrecision;
 			
 			this.tbar.Value = 0;
