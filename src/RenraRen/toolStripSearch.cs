@@ -26,7 +26,7 @@ namespace RenraRen
         private Button btnNext = new Button();
         private Button btnLast = new Button();
         private TextBox txtSearch = new TextBox();
-        private ToolTip lblTooltips = new ToolTip();
+        private ToolTip toolTips = new ToolTip();
 
         /// <summary>
         /// Holds TreeNode objects in depth-first order. currentlySelectedItem indexes into it.
@@ -72,7 +72,7 @@ namespace RenraRen
             btnFirst.TabIndex = 2;
             btnFirst.UseVisualStyleBackColor = false;
             btnFirst.Click += new System.EventHandler(btnFirst_Click);
-            lblTooltips.SetToolTip(btnFirst, "First");
+            toolTips.SetToolTip(btnFirst, "First");
 
             btnPrevious.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             btnPrevious.Image = global::RenraRen.Properties.Resources.Previous;
@@ -83,7 +83,7 @@ namespace RenraRen
             btnPrevious.TabIndex = 3;
             btnPrevious.UseVisualStyleBackColor = false;
             btnPrevious.Click += new System.EventHandler(btnPrevious_Click);
-            lblTooltips.SetToolTip(btnPrevious, "Previous");
+            toolTips.SetToolTip(btnPrevious, "Previous");
 
             txtSearch.BorderStyle = System.Windows.Forms.BorderStyle.FixedSingle;
             txtSearch.Location = new System.Drawing.Point(42, 1);
@@ -98,7 +98,7 @@ namespace RenraRen
             btnNext.TabIndex = 3;
             btnNext.UseVisualStyleBackColor = false;
             btnNext.Click += new System.EventHandler(btnNext_Click);
-            lblTooltips.SetToolTip(btnNext, "Next");
+            toolTips.SetToolTip(btnNext, "Next");
 
             btnLast.FlatStyle = System.Windows.Forms.FlatStyle.Flat;
             btnLast.Image = global::RenraRen.Properties.Resources.last;
@@ -109,7 +109,7 @@ namespace RenraRen
             btnLast.TabIndex = 3;
             btnLast.UseVisualStyleBackColor = false;
             btnLast.Click += new System.EventHandler(btnLast_Click);
-            lblTooltips.SetToolTip(btnLast, "Last");
+            toolTips.SetToolTip(btnLast, "Last");
 
             flowPanel.Padding = new System.Windows.Forms.Padding(0, 0, 0, 0);
         }
