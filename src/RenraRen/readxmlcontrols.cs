@@ -31,7 +31,7 @@ namespace RenraRen
 
 
      /// <summary>
-       /// Get LigthwaveHelper Handle.
+       /// Get LightWave Helper Handle.
        /// </summary>
         public int LWHelperHandle
         {
@@ -39,7 +39,7 @@ namespace RenraRen
         }
 
         /// <summary>
-        /// Open LightWave model file in LighWave Preview
+        /// Open LightWave model file in LightWave Preview
         /// </summary>
         /// <param name="path">
         /// Internal file path relative to LightWave Content Directory.
@@ -83,7 +83,7 @@ namespace RenraRen
 
 
         /// <summary>
-        /// Read's the Template Control XML file.
+        /// Reads the Template Control XML file.
         /// </summary>
         public bool PopulateControls(XmlReader reader, Panel panel,Size mins,ref Size s)
         {
@@ -138,7 +138,7 @@ namespace RenraRen
         }
 
         /// <summary>
-        /// Read's and validates a Slider control.
+        /// Reads and validates a Slider control.
         /// </summary>
         /// <param name="reader">
         /// XML Reader node for Control to be populated.
@@ -625,7 +625,7 @@ namespace RenraRen
 
 
         /// <summary>
-        /// Read's and validates an XML Control node.
+        /// Reads and validates an XML Control node.
         /// </summary>
         /// <param name="reader">
         /// XML Reader.
