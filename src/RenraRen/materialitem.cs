@@ -60,7 +60,7 @@ namespace RenraRen
             editor.Dispose();
 
             if (dr != DialogResult.OK)
-                return editor.DialogResult;
+                return dr;
 
             // A thumbnail never generated is fetched, already edited, when it is first listed.
             IntPtr ptr;
@@ -85,7 +85,7 @@ namespace RenraRen
             editor.Dispose();
 
             if (dr != DialogResult.OK)
-                return editor.DialogResult;
+                return dr;
 
             // A thumbnail never generated is fetched, already edited, when it is first listed.
             IntPtr ptr;
